@@ -64,16 +64,17 @@ namespace TelvaNia
         /// <returns>暗号化データ配列</returns>
 		public byte[] EncryptAES(byte[] src)
 		{
-			AesCryptoServiceProvider CSP = new AesCryptoServiceProvider();
-			CSP.BlockSize = 128;
-			CSP.KeySize = this.AESKey;
-			CSP.Mode = CipherMode.CBC;
-			CSP.Padding = PaddingMode.Zeros;
-			CSP.IV = this.bytesIV;
-			CSP.Key = this.bytesKey;
-			using( var trans = CSP.CreateEncryptor() ) {
-				byte[] destArr = trans.TransformFinalBlock( src, 0, src.Length );
-				return destArr;
+			using( AesCryptoServiceProvider CSP = new AesCryptoServiceProvider() ) {
+				CSP.BlockSize = 128;
+				CSP.KeySize = this.AESKey;
+				CSP.Mode = CipherMode.CBC;
+				CSP.Padding = PaddingMode.Zeros;
+				CSP.IV = this.bytesIV;
+				CSP.Key = this.bytesKey;
+				using( var trans = CSP.CreateEncryptor() ) {
+					byte[] destArr = trans.TransformFinalBlock( src, 0, src.Length );
+					return destArr;
+				}
 			}
 		}
 
@@ -84,16 +85,17 @@ namespace TelvaNia
         /// <returns>複合化データ配列</returns>
 		public byte[] DecryptAES(byte[] src)
 		{
-			AesCryptoServiceProvider CSP = new AesCryptoServiceProvider();
-			CSP.BlockSize = 128;
-			CSP.KeySize = this.AESKey;
-			CSP.Mode = CipherMode.CBC;
-			CSP.Padding = PaddingMode.Zeros;
-			CSP.IV = this.bytesIV;
-			CSP.Key = this.bytesKey;
-			using( var trans = CSP.CreateDecryptor() ) {
-				byte[] destArr = trans.TransformFinalBlock(src, 0, src.Length);
-				return destArr;
+			using( AesCryptoServiceProvider CSP = new AesCryptoServiceProvider() ) {
+				CSP.BlockSize = 128;
+				CSP.KeySize = this.AESKey;
+				CSP.Mode = CipherMode.CBC;
+				CSP.Padding = PaddingMode.Zeros;
+				CSP.IV = this.bytesIV;
+				CSP.Key = this.bytesKey;
+				using( var trans = CSP.CreateDecryptor() ) {
+					byte[] destArr = trans.TransformFinalBlock(src, 0, src.Length);
+					return destArr;
+				}
 			}
 		}
 

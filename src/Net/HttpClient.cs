@@ -22,16 +22,17 @@ namespace TelvaNia.Net
 
 			try{
 				WebRequest req = WebRequest.Create( URL );
-				WebResponse res = req.GetResponse();
-				Stream st = res.GetResponseStream();
+				using( WebResponse res = req.GetResponse() ) {
+					Stream st = res.GetResponseStream();
 
-				if( st!=null ){
-					StreamReader sr = new StreamReader( st, Encoding.GetEncoding( GetEncode ) );
-					result = sr.ReadToEnd();
-					st.Close();
+					if( st!=null ){
+						StreamReader sr = new StreamReader( st, Encoding.GetEncoding( GetEncode ) );
+						result = sr.ReadToEnd();
+						st.Close();
+					}
+					res.Close();
+					return result;
 				}
-				res.Close();
-				return result;
 			}
 			catch( Exception e ){
 				throw new CommException( e.Message );
