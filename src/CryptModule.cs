@@ -14,7 +14,7 @@ namespace TelvaNia
         /// <summary>初期化ベクトル</summary>
         private byte[] bytesIV = new byte[16];
         /// <summary>暗号化キー長</summary>
-        private int AESKey = 128;
+        private int AESKeySize = 128;
         #endregion
 
         #region 初期化
@@ -39,7 +39,7 @@ namespace TelvaNia
             // キーと初期化ベクトルをを暗号化アルゴリズムのフォーマットに,合致するかサイズを調整します
             byte[] bytesCryptKey = Encoding.UTF8.GetBytes(CryptKey);
 			byte[] bytesVector = Encoding.UTF8.GetBytes(InputVector);
-			for( int i=0;i<this.AESKey/8;i++ ) {
+			for( int i=0;i<this.AESKeySize/8;i++ ) {
 				if( i< bytesCryptKey.Length ) {
 					this.bytesKey[i] = bytesCryptKey[i];
 				}
@@ -47,7 +47,7 @@ namespace TelvaNia
 					this.bytesKey[i] = this.bytesKey[i % bytesCryptKey.Length];
 				}
 			}
-			for( int i=0;i<this.AESKey/8;i++ ) {
+			for( int i=0;i<this.AESKeySize/8;i++ ) {
 				if( i< bytesVector.Length ) {
 					this.bytesIV[i] = bytesVector[i];
 				}
@@ -66,7 +66,7 @@ namespace TelvaNia
 		{
 			using( AesCryptoServiceProvider CSP = new AesCryptoServiceProvider() ) {
 				CSP.BlockSize = 128;
-				CSP.KeySize = this.AESKey;
+				CSP.KeySize = this.AESKeySize;
 				CSP.Mode = CipherMode.CBC;
 				CSP.Padding = PaddingMode.Zeros;
 				CSP.IV = this.bytesIV;
@@ -87,7 +87,7 @@ namespace TelvaNia
 		{
 			using( AesCryptoServiceProvider CSP = new AesCryptoServiceProvider() ) {
 				CSP.BlockSize = 128;
-				CSP.KeySize = this.AESKey;
+				CSP.KeySize = this.AESKeySize;
 				CSP.Mode = CipherMode.CBC;
 				CSP.Padding = PaddingMode.Zeros;
 				CSP.IV = this.bytesIV;
