@@ -72,8 +72,7 @@ namespace TelvaNia
 				CSP.IV = this.bytesIV;
 				CSP.Key = this.bytesKey;
 				using( var trans = CSP.CreateEncryptor() ) {
-					byte[] destArr = trans.TransformFinalBlock( src, 0, src.Length );
-					return destArr;
+					return trans.TransformFinalBlock( src, 0, src.Length );
 				}
 			}
 		}
@@ -93,8 +92,7 @@ namespace TelvaNia
 				CSP.IV = this.bytesIV;
 				CSP.Key = this.bytesKey;
 				using( var trans = CSP.CreateDecryptor() ) {
-					byte[] destArr = trans.TransformFinalBlock(src, 0, src.Length);
-					return destArr;
+					return trans.TransformFinalBlock(src, 0, src.Length);
 				}
 			}
 		}
