@@ -30,7 +30,6 @@ namespace Tests
                 HttpListenerContext context = listener.GetContext();
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
-                listener.Stop();
             });
             return url;
         }
