@@ -30,7 +30,6 @@ namespace TelvaNia.Net
 						result = sr.ReadToEnd();
 						st.Close();
 					}
-					res.Close();
 					return result;
 				}
 			}
